@@ -1,0 +1,12 @@
+using Model;
+using System;
+using System.Web;
+using System.Web.SessionState;
+
+public partial class Error : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+
+public partial class VersionHistory : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+    }
+}

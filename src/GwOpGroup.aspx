@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="GwOpGroup.aspx.cs" Inherits="GwOpGroupPage" MasterPageFile="~/Main.master" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="GwOpGroup.aspx.cs" Inherits="GwOpGroupPage" MasterPageFile="~/Main.master" %>
 
 <%@ Import Namespace="System.Web.Profile" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="title" runat="Server">

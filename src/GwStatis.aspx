@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="GwStatis.aspx.cs" Inherits="GwStatis" MasterPageFile="~/Main.master" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="GwStatis.aspx.cs" Inherits="GwStatis" MasterPageFile="~/Main.master" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="head" runat="Server">
 <script>

@@ -20,7 +20,7 @@ public partial class TableSpace : System.Web.UI.Page
             { "masterColumn", "是否扩展"},
             { "statusColumn", "状态"}
         };
-    protected string RenderTableSpaceTable()
+    protected string RenderTableSpaceDetailTable()
     {
         var rel = Request["rel"];
         try
@@ -313,9 +313,5 @@ public partial class TableSpace : System.Web.UI.Page
             myConnection.Close();
             return SBTableSpace.ToString();
         }
-    }
-    protected void Page_Load(object sender, EventArgs e)
-    {
-
     }
 }

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="GwSp.aspx.cs" Inherits="_GwSp" EnableSessionState="True"
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="GwSp.aspx.cs" Inherits="_GwSp" EnableSessionState="True"
     MasterPageFile="~/Main.master" %>
 
 <%@ Import Namespace="System.Web.Profile" %>

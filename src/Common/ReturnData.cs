@@ -1,0 +1,7 @@
+namespace Common
+{
+    public class ReturnData
+    {
+        public bool Success { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Model
+{
+    public class GwBlackPool
+    {
+        public int PoolID { get; set; }
+        public string PoolName { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Model
+{
+    public class GwSp
+    {
+        public string SpID { get; set; }
+        public string ClientID { get; set; }
+    }
+}

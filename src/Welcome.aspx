@@ -1,0 +1,9 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Welcome.aspx.cs" Inherits="Welcome" MasterPageFile="~/Main.master" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="title" runat="Server">欢迎</asp:Content>
+<asp:Content ID="Content2" ContentPlaceHolderID="head" runat="Server"></asp:Content>
+<asp:Content ID="Content3" ContentPlaceHolderID="content" runat="Server">
+    <h4>表空间使用情况</h4>
+    <table class="table table-striped table-bordered" id="tablespace">
+        <%=RenderTableSpaceTable() %>
+    </table>
+</asp:Content>

@@ -8,7 +8,7 @@ run=/tmp/sms-console
 mkdir -p "$run" "$site/App_Data/logs"
 
 # MariaDB, the database and its user, the schema
-if ! mysqladmin ping --silent 2>/dev/null; then
+if ! mysqladmin ping --silent >/dev/null 2>&1; then
     service mariadb start >/dev/null
 fi
 mysql <<SQL

@@ -22,6 +22,7 @@ mysql smsgw < "$site/App_Data/schema.sql"
 
 # fastcgi-mono-server4, restarted so that it loads the build
 pkill -f fastcgi-mono-server4 || true
+while pgrep -f fastcgi-mono-server4 >/dev/null; do sleep 1; done
 nohup fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:9000 \
     > "$run/fastcgi.log" 2>&1 &
 

@@ -20,11 +20,16 @@ GRANT ALL ON smsgw.* TO 'smsgw'@'127.0.0.1';
 SQL
 mysql smsgw < "$site/App_Data/schema.sql"
 
-# fastcgi-mono-server4, restarted so that it loads the build
+# fastcgi-mono-server4, restarted so that it loads the build; its port may stay taken for a
+# while after the old server ends, so it is started again until it holds it
 pkill -f fastcgi-mono-server4 || true
 while pgrep -f fastcgi-mono-server4 >/dev/null; do sleep 1; done
-nohup fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:9000 \
-    > "$run/fastcgi.log" 2>&1 &
+for i in $(seq 1 40); do
+    nohup fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:9000 \
+        > "$run/fastcgi.log" 2>&1 &
+    sleep 3
+    pgrep -f fastcgi-mono-server4 >/dev/null && break
+done
 
 # nginx in front of it
 cat > "$run/nginx.conf" <<CONF

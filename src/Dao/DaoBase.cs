@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using Common;
 using Model;
 using MySqlConnector;
 
@@ -38,6 +40,17 @@ namespace Dao
                 table.Load(reader);
                 return table;
             }
+        }
+
+        /// <summary>Each row of the query, as read makes it.</summary>
+        protected List<T> QueryList<T>(Func<DataRowReader, T> read, string sql, params object[] args)
+        {
+            List<T> list = new List<T>();
+            foreach (DataRow row in Query(sql, args).Rows)
+            {
+                list.Add(read(new DataRowReader(row)));
+            }
+            return list;
         }
 
         protected int Execute(string sql, params object[] args)

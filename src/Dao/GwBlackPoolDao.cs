@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using System.Data;
-using Common;
 using Model;
 
 namespace Dao
@@ -9,13 +7,7 @@ namespace Dao
     {
         public List<GwBlackPool> LoadInfoList()
         {
-            List<GwBlackPool> list = new List<GwBlackPool>();
-            foreach (DataRow row in Query("SELECT PoolID, PoolName FROM GwBlackPool ORDER BY PoolID").Rows)
-            {
-                DataRowReader reader = new DataRowReader(row);
-                list.Add(new GwBlackPool { PoolID = reader.GetInt("PoolID"), PoolName = reader.GetString("PoolName") });
-            }
-            return list;
+            return QueryList(reader => new GwBlackPool { PoolID = reader.GetInt("PoolID"), PoolName = reader.GetString("PoolName") }, "SELECT PoolID, PoolName FROM GwBlackPool ORDER BY PoolID");
         }
     }
 }

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using System.Data;
-using Common;
 using Model;
 
 namespace Dao
@@ -10,15 +8,9 @@ namespace Dao
         /// <summary>The clients that match every filter given; an empty filter matches all.</summary>
         public List<GwClient> LoadInfoList(string clientID, string clientName, string contact, string phone)
         {
-            List<GwClient> list = new List<GwClient>();
-            DataTable table = Query("SELECT ClientID, ClientName FROM GwClient WHERE (@p0 = '' OR ClientID = @p0) AND (@p1 = '' OR ClientName LIKE CONCAT('%', @p1, '%'))"
+            return QueryList(reader => new GwClient { ClientID = reader.GetString("ClientID"), ClientName = reader.GetString("ClientName") },
+                "SELECT ClientID, ClientName FROM GwClient WHERE (@p0 = '' OR ClientID = @p0) AND (@p1 = '' OR ClientName LIKE CONCAT('%', @p1, '%'))"
                 + " AND (@p2 = '' OR Contact LIKE CONCAT('%', @p2, '%')) AND (@p3 = '' OR Phone = @p3) ORDER BY ClientID", clientID ?? "", clientName ?? "", contact ?? "", phone ?? "");
-            foreach (DataRow row in table.Rows)
-            {
-                DataRowReader reader = new DataRowReader(row);
-                list.Add(new GwClient { ClientID = reader.GetString("ClientID"), ClientName = reader.GetString("ClientName") });
-            }
-            return list;
         }
     }
 }

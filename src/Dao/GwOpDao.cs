@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using System.Data;
-using Common;
 using Model;
 
 namespace Dao
@@ -9,13 +7,7 @@ namespace Dao
     {
         public List<GwOp> LoadInfoList()
         {
-            List<GwOp> list = new List<GwOp>();
-            foreach (DataRow row in Query("SELECT OpID, OpName FROM GwOp ORDER BY OpID").Rows)
-            {
-                DataRowReader reader = new DataRowReader(row);
-                list.Add(new GwOp { OpID = reader.GetInt("OpID"), OpName = reader.GetString("OpName") });
-            }
-            return list;
+            return QueryList(reader => new GwOp { OpID = reader.GetInt("OpID"), OpName = reader.GetString("OpName") }, "SELECT OpID, OpName FROM GwOp ORDER BY OpID");
         }
     }
 }

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using System.Data;
 using System.Linq;
-using Common;
 using Model;
 
 namespace Dao
@@ -12,13 +10,7 @@ namespace Dao
 
         private List<GwOpGroup> Load(string sql, params object[] args)
         {
-            List<GwOpGroup> list = new List<GwOpGroup>();
-            foreach (DataRow row in Query(sql, args).Rows)
-            {
-                DataRowReader reader = new DataRowReader(row);
-                list.Add(new GwOpGroup { GroupID = reader.GetInt("GroupID"), GroupName = reader.GetString("GroupName"), GroupData = reader.GetString("GroupData") });
-            }
-            return list;
+            return QueryList(reader => new GwOpGroup { GroupID = reader.GetInt("GroupID"), GroupName = reader.GetString("GroupName"), GroupData = reader.GetString("GroupData") }, sql, args);
         }
 
         public List<GwOpGroup> GetGroupList()

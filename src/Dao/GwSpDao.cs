@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using System.Data;
-using Common;
 using Model;
 
 namespace Dao
@@ -10,15 +8,9 @@ namespace Dao
         /// <summary>The accounts that match every filter given; an empty filter matches all.</summary>
         public List<GwSp> LoadInfoList(string spID, string clientID, string spName)
         {
-            List<GwSp> list = new List<GwSp>();
-            DataTable table = Query("SELECT SpID, ClientID FROM GwSp WHERE (@p0 = '' OR SpID = @p0) AND (@p1 = '' OR ClientID = @p1)"
+            return QueryList(reader => new GwSp { SpID = reader.GetString("SpID"), ClientID = reader.GetString("ClientID") },
+                "SELECT SpID, ClientID FROM GwSp WHERE (@p0 = '' OR SpID = @p0) AND (@p1 = '' OR ClientID = @p1)"
                 + " AND (@p2 = '' OR SpName LIKE CONCAT('%', @p2, '%')) ORDER BY SpID", spID ?? "", clientID ?? "", spName ?? "");
-            foreach (DataRow row in table.Rows)
-            {
-                DataRowReader reader = new DataRowReader(row);
-                list.Add(new GwSp { SpID = reader.GetString("SpID"), ClientID = reader.GetString("ClientID") });
-            }
-            return list;
         }
     }
 }

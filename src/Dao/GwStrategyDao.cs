@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using System.Data;
+using System.Linq;
 using Common;
 using Model;
 
@@ -7,9 +7,8 @@ namespace Dao
 {
     public class GwStrategyDao : DaoBase
     {
-        private static GwStrategy Read(DataRow row)
+        private static GwStrategy Read(DataRowReader reader)
         {
-            DataRowReader reader = new DataRowReader(row);
             return new GwStrategy { StrategyId = reader.GetInt("StrategyId"), StrategyName = reader.GetString("StrategyName"), WordList = reader.GetString("WordList"), PatternList = reader.GetString("PatternList") };
         }
 
@@ -21,19 +20,13 @@ namespace Dao
         {
             const string where = " FROM GwStrategy WHERE StrategyName LIKE CONCAT('%', @p0, '%') AND IFNULL(WordList, '') LIKE CONCAT('%', @p1, '%')";
             count = new DataRowReader(Query("SELECT COUNT(*) AS total" + where, strategyName ?? "", word ?? "").Rows[0]).GetInt("total");
-            List<GwStrategy> list = new List<GwStrategy>();
-            foreach (DataRow row in Query("SELECT StrategyId, StrategyName, WordList, PatternList" + where + " ORDER BY StrategyId LIMIT @p2 OFFSET @p3", strategyName ?? "", word ?? "", pageSize, (pageIndex - 1) * pageSize).Rows)
-            {
-                list.Add(Read(row));
-            }
-            return list;
+            return QueryList(Read, "SELECT StrategyId, StrategyName, WordList, PatternList" + where + " ORDER BY StrategyId LIMIT @p2 OFFSET @p3", strategyName ?? "", word ?? "", pageSize, (pageIndex - 1) * pageSize);
         }
 
         /// <summary>The strategy with that id, or an empty one when there is none.</summary>
         public GwStrategy getObjById(string strategyId)
         {
-            DataTable table = Query("SELECT StrategyId, StrategyName, WordList, PatternList FROM GwStrategy WHERE StrategyId = @p0", strategyId);
-            return table.Rows.Count == 0 ? new GwStrategy() : Read(table.Rows[0]);
+            return QueryList(Read, "SELECT StrategyId, StrategyName, WordList, PatternList FROM GwStrategy WHERE StrategyId = @p0", strategyId).FirstOrDefault() ?? new GwStrategy();
         }
 
         public bool delById(string strategyId)

@@ -10,18 +10,12 @@ namespace Dao
         /// <summary>Every menu in tree order: each menu followed by its children, by MenuID.</summary>
         public List<SysMenu> LoadSysMenuList()
         {
-            DataTable table = Query("WITH RECURSIVE tree AS ("
+            return QueryList(reader => new SysMenu { MenuID = reader.GetInt("MenuID"), MenuName = reader.GetString("MenuName"), MenuLV = reader.GetInt("MenuLV"), ParentID = reader.GetInt("ParentID"), Remark = reader.GetString("Remark") },
+                "WITH RECURSIVE tree AS ("
                 + " SELECT MenuID, MenuName, MenuLV, ParentID, Remark, CAST(LPAD(MenuID, 10, '0') AS CHAR(1000)) AS path FROM SysMenu WHERE ParentID = 0"
                 + " UNION ALL SELECT m.MenuID, m.MenuName, m.MenuLV, m.ParentID, m.Remark, CONCAT(tree.path, LPAD(m.MenuID, 10, '0'))"
                 + " FROM SysMenu m JOIN tree ON m.ParentID = tree.MenuID)"
                 + " SELECT MenuID, MenuName, MenuLV, ParentID, Remark FROM tree ORDER BY path");
-            List<SysMenu> list = new List<SysMenu>();
-            foreach (DataRow row in table.Rows)
-            {
-                DataRowReader reader = new DataRowReader(row);
-                list.Add(new SysMenu { MenuID = reader.GetInt("MenuID"), MenuName = reader.GetString("MenuName"), MenuLV = reader.GetInt("MenuLV"), ParentID = reader.GetInt("ParentID"), Remark = reader.GetString("Remark") });
-            }
-            return list;
         }
 
         /// <summary>The user with that name and password, with its rights; null when none matches.</summary>

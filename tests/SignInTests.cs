@@ -68,29 +68,51 @@ namespace ConsoleTests
             }
         }
 
-        [Fact]
-        public void WelcomeAndTableSpaceListTheSchemasMariaDbReports()
+        /// <summary>The rows Welcome should show for what MariaDB reports now: name, total and used, and the percentage.</summary>
+        private static List<string[]> TableSpaceRows()
         {
-            var client = Site.SignIn();
-            string welcome = Site.Get(client, "Welcome.aspx");
-            string tableSpace = Site.Get(client, "TableSpace.aspx");
             using var connection = new MySqlConnection("Server=127.0.0.1;Database=smsgw;User ID=smsgw;Password=smsgw");
             connection.Open();
             using var command = new MySqlCommand("SELECT TABLE_SCHEMA, SUM(DATA_LENGTH + INDEX_LENGTH), SUM(DATA_LENGTH + INDEX_LENGTH + DATA_FREE) FROM information_schema.TABLES GROUP BY TABLE_SCHEMA", connection);
             using var reader = command.ExecuteReader();
-            int rows = 0;
+            var rows = new List<string[]>();
             while (reader.Read())
             {
-                rows++;
                 decimal used = reader.GetDecimal(1), total = reader.GetDecimal(2);
-                string name = reader.GetString(0);
-                string usedMb = Math.Round(used / 1048576, 2).ToString("0.00");
                 decimal pct = total == 0 ? 0 : Math.Round(used * 100 / total, 2);
-                Assert.Contains(string.Format("<tr><td>{0}</td><td>{1}MB</td><td>{2}MB</td>", name, Math.Round(total / 1048576), usedMb), welcome);
-                Assert.Contains(string.Format("<td>{0}</td><td>{1}MB</td><td>{2}MB</td>", name, Math.Round(total / 1048576), usedMb), tableSpace);
-                Assert.Contains(string.Format("label {0}\">{1}%", pct >= 90 ? "label-warning" : "label-primary", total == 0 ? "0" : pct.ToString("0.00")), welcome);
+                rows.Add(new[]
+                {
+                    string.Format("<td>{0}</td><td>{1}MB</td><td>{2}MB</td>", reader.GetString(0), Math.Round(total / 1048576), Math.Round(used / 1048576, 2).ToString("0.00")),
+                    string.Format("label {0}\">{1}%", pct >= 90 ? "label-warning" : "label-primary", total == 0 ? "0" : pct.ToString("0.00"))
+                });
             }
-            Assert.True(rows > 0);
+            return rows;
+        }
+
+        [Fact]
+        public void WelcomeAndTableSpaceListTheSchemasMariaDbReports()
+        {
+            var client = Site.SignIn();
+            // MariaDB may still be settling the sizes of tables that other tests changed: read until
+            // the figures stand still around both pages.
+            for (int attempt = 0; ; attempt++)
+            {
+                var rows = TableSpaceRows();
+                string welcome = Site.Get(client, "Welcome.aspx");
+                string tableSpace = Site.Get(client, "TableSpace.aspx");
+                if (attempt < 10 && string.Join("", TableSpaceRows().ConvertAll(r => r[0] + r[1])) != string.Join("", rows.ConvertAll(r => r[0] + r[1])))
+                {
+                    System.Threading.Thread.Sleep(500);
+                    continue;
+                }
+                Assert.NotEmpty(rows);
+                foreach (var row in rows)
+                {
+                    Assert.Contains("<tr>" + row[0] + "<td><span class=\"" + row[1], welcome);
+                    Assert.Contains(row[0], tableSpace);
+                }
+                return;
+            }
         }
     }
 }

@@ -1,6 +1,6 @@
+using System;
 using System.Collections.Generic;
-using System.Data;
-using Common;
+using System.Linq;
 using Model;
 
 namespace Dao
@@ -21,18 +21,14 @@ namespace Dao
         /// <summary>The user with that name and password, with its rights; null when none matches.</summary>
         public SysUser Login(string userName, string passWord)
         {
-            DataTable table = Query("SELECT UserID, UserName FROM SysUser WHERE UserName = @p0 AND PassWord = MD5(@p1)", userName, passWord);
-            if (table.Rows.Count == 0)
+            SysUser user = QueryList(reader => new SysUser { UserID = reader.GetInt("UserID"), UserName = reader.GetString("UserName") },
+                "SELECT UserID, UserName FROM SysUser WHERE UserName = @p0 AND PassWord = MD5(@p1)", userName, passWord).FirstOrDefault();
+            if (user == null)
             {
                 return null;
             }
-            DataRowReader reader = new DataRowReader(table.Rows[0]);
-            SysUser user = new SysUser { UserID = reader.GetInt("UserID"), UserName = reader.GetString("UserName"), Rights = new Dictionary<string, string[]>() };
-            foreach (DataRow row in Query("SELECT MenuID, TargetIDs FROM SysUserRight WHERE UserID = @p0", user.UserID).Rows)
-            {
-                DataRowReader right = new DataRowReader(row);
-                user.Rights[right.GetString("MenuID")] = right.GetString("TargetIDs").Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
-            }
+            user.Rights = QueryList(reader => reader, "SELECT MenuID, TargetIDs FROM SysUserRight WHERE UserID = @p0", user.UserID)
+                .ToDictionary(right => right.GetString("MenuID"), right => right.GetString("TargetIDs").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
             return user;
         }
     }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Web;
 using Common;
 using Dao;
@@ -32,6 +33,20 @@ public class GwBaseHandler : IHttpHandler
                 case "DeleteOpGroup":
                     result = dao.DeleteGroup(groupID)
                         ? new { success = true, message = "删除成功" }
+                        : new { success = false, message = "通道组不存在" };
+                    break;
+                case "EditOpGroup":
+                    string[] opids = context.Request.Form.GetValues("opid") ?? new string[0];
+                    string[] weights = context.Request.Form.GetValues("weight");
+                    string[] minprices = context.Request.Form.GetValues("Minprice");
+                    string groupData = JsonConvert.SerializeObject(opids.Select((opid, i) => new
+                    {
+                        opid = DataConverter.StrToInt(opid, 0),
+                        weight = DataConverter.StrToInt(weights[i], 0),
+                        Minprice = DataConverter.StrToInt(minprices[i], 0)
+                    }));
+                    result = dao.UpdateGroup(groupID, context.Request["GroupName"], groupData)
+                        ? new { success = true, message = "保存成功" }
                         : new { success = false, message = "通道组不存在" };
                     break;
                 default:

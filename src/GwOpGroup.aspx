@@ -33,7 +33,7 @@
     var opList =<%=RenderOpListJson()%>;
 
     //function: 添加规则
-    $("#btnOpadd").click(function () {
+    $(document).on("click", "#btnOpadd", function () {
         var opgroup = $("#opgroup");
         opgroup.append($("#OpgroupTemplate").render({
             opList: opList,
@@ -111,8 +111,33 @@
 
     //群发 条目删除
     $(".modal-dialog").delegate(".action-delete", "click", function () {
-        $(this).parent().remove();
+        $(this).parents(".form-group").remove();
         $(".number").number(true);
+    });
+
+    //提示结果后重新加载列表
+    function showAnswer(data) {
+        $.message({
+            title: "提示",
+            type: data.success,
+            text: data.message,
+            close: function () {
+                location.href = "GwOpGroup.aspx";
+            }
+        });
+    }
+
+    //保存组
+    $(document).on("click", "#action-modal-comfirm", function () {
+        $.ajaxFun({
+            url: 'GwBaseHandler.ashx',
+            dataType: 'JSON',
+            data: $("#modal_opgroup :input").serialize() + "&" + $.param({
+                action: 'EditOpGroup',
+                groupID: $(this).data('id')
+            }),
+            success: showAnswer
+        });
     });
 
     //删除组
@@ -125,16 +150,7 @@
                 action: 'DeleteOpGroup',
                 groupID: group
             },
-            success: function (data) {
-                $.message({
-                    title: "提示",
-                    type: data.success,
-                    text: data.message,
-                    close: function () {
-                        location.href = "GwOpGroup.aspx";
-                    }
-                });
-            }
+            success: showAnswer
         });
 
     });

@@ -93,12 +93,26 @@ namespace ConsoleTests
         }
 
         [Fact]
+        public void GwBaseHandlerSavesAGroupsNameAndRowsInTheirOrder()
+        {
+            PutChannelsAndGroup();
+            var client = Site.Client();
+            Assert.Equal("{\"success\":true,\"message\":\"保存成功\"}", Site.Post(client, "GwBaseHandler.ashx", "action", "EditOpGroup", "groupID", "7", "GroupName", "组二",
+                "opid", "12", "weight", "4", "Minprice", "0", "opid", "11", "weight", "6", "Minprice", "-1").Body());
+            Assert.Equal("[{\"opid\":12,\"weight\":4,\"Minprice\":0},{\"opid\":11,\"weight\":6,\"Minprice\":-1}]", Site.Sql("SELECT GroupData FROM GwOpGroup WHERE GroupID = 7"));
+            Assert.Contains("<td>组二</td><td><p>  权重 = <span class=\"label label-success\">4</span> <span class=\"label label-primary\">12-联通</span> </p>"
+                + "<p>  权重 = <span class=\"label label-success\">6</span> <span class=\"label label-primary\">11-移动</span> </p></td>", Site.Get(client, "GwOpGroup.aspx"));
+        }
+
+        [Fact]
         public void GwBaseHandlerAnswersFailureForAGroupThatDoesNotExist()
         {
             Site.Sql("DELETE FROM GwOpGroup");
             var client = Site.Client();
             Assert.Equal("{\"success\":false,\"message\":\"通道组不存在\"}", Site.Get(client, "GwBaseHandler.ashx?action=FindOpGroup&groupID=99"));
             Assert.Equal("{\"success\":false,\"message\":\"通道组不存在\"}", Site.Post(client, "GwBaseHandler.ashx", "action", "DeleteOpGroup", "groupID", "99").Body());
+            Assert.Equal("{\"success\":false,\"message\":\"通道组不存在\"}", Site.Post(client, "GwBaseHandler.ashx", "action", "EditOpGroup", "groupID", "99", "GroupName", "组二", "opid", "11", "weight", "1", "Minprice", "0").Body());
+            Assert.Equal(0L, Site.Sql("SELECT COUNT(*) FROM GwOpGroup"));
         }
     }
 }

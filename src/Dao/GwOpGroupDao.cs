@@ -24,6 +24,12 @@ namespace Dao
             return Load(Select + " WHERE GroupID = @p0", groupID).FirstOrDefault();
         }
 
+        /// <summary>Writes the group's name and data; false when there is no group with that ID.</summary>
+        public bool UpdateGroup(int groupID, string groupName, string groupData)
+        {
+            return Execute("UPDATE GwOpGroup SET GroupName = @p1, GroupData = @p2 WHERE GroupID = @p0", groupID, groupName, groupData) > 0;
+        }
+
         public bool DeleteGroup(int groupID)
         {
             return Execute("DELETE FROM GwOpGroup WHERE GroupID = @p0", groupID) > 0;

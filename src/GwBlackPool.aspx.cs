@@ -27,7 +27,7 @@ public partial class _GwBlackPool : PageBase<SysUser>
             SB.Append("<option value=\"\">请选择黑名单池</option>");
             foreach (Model.GwBlackPool GwPool in GwPoolList)
             {
-                SB.AppendFormat("<option value=\"{0}\">{1}</option>", GwPool.PoolID, GwPool.PoolName);
+                SB.AppendFormat("<option value=\"{0}\">{1}</option>", GwPool.PoolID, HttpUtility.HtmlEncode(GwPool.PoolName));
             }
         }
         return SB.ToString();

@@ -212,14 +212,15 @@ public partial class GwStatis : PageBase<SysUser>
         System.DateTime defaultBeginTime = System.DateTime.Parse(System.DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd"));
         System.DateTime defaultEndTime = System.DateTime.Parse(System.DateTime.Now.ToString("yyyy-MM-dd"));
 
-        if (!string.IsNullOrEmpty(Request["begintime"].ToString()))
+        System.DateTime parsedTime;
+        if (System.DateTime.TryParse(Request["begintime"], out parsedTime))
         {
-            defaultBeginTime = System.DateTime.Parse(Request["begintime"]);
+            defaultBeginTime = parsedTime;
         }
 
-        if (!string.IsNullOrEmpty(Request["endtime"].ToString()))
+        if (System.DateTime.TryParse(Request["endtime"], out parsedTime))
         {
-            defaultEndTime = System.DateTime.Parse(Request["endtime"]);
+            defaultEndTime = parsedTime;
         }
 
         this.BeginTime = defaultBeginTime;
@@ -254,7 +255,7 @@ public partial class GwStatis : PageBase<SysUser>
                         }
                     }
                 }
-                else
+                else if (AppContext.ContainsTargetID("502", SelectedOPID))
                 {
                     opids.Add(SelectedOPID);
                 }

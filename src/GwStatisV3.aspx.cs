@@ -110,7 +110,7 @@ public partial class GwStatisV3Page : PageBase<SysUser>
             sb.Append("<option value=\"\">所有接入点信息</option>");
             foreach (GwAp ap in ApList)
             {
-                sb.AppendFormat("<option value=\"{0}\" {2}>{0}-{1}</option>", ap.ApID, ap.ApName, ap.ApID.ToString() == SelectedAPID ? "selected" : "");
+                sb.AppendFormat("<option value=\"{0}\" {2}>{0}-{1}</option>", ap.ApID, HttpUtility.HtmlEncode(ap.ApName), ap.ApID.ToString() == SelectedAPID ? "selected" : "");
             }
         }
         return sb.ToString();
@@ -131,7 +131,7 @@ public partial class GwStatisV3Page : PageBase<SysUser>
                 // so the picker can be shorter than OpList.
                 if (AppContext.ContainsTargetID("502", op.OpID.ToString()))
                 {
-                    sb.AppendFormat("<option value=\"{0}\" {2}>{0}-{1}</option>", op.OpID, op.OpName, op.OpID.ToString() == SelectedOPID ? "selected" : "");
+                    sb.AppendFormat("<option value=\"{0}\" {2}>{0}-{1}</option>", op.OpID, HttpUtility.HtmlEncode(op.OpName), op.OpID.ToString() == SelectedOPID ? "selected" : "");
                 }
             }
         }
@@ -153,7 +153,7 @@ public partial class GwStatisV3Page : PageBase<SysUser>
                 // client together.
                 if (AppContext.HasRight("502"))
                 {
-                    sb.AppendFormat("<option value=\"{0}\" {2}>{0}-{1}</option>", c.ClientID, c.ClientName, c.ClientID == SelectedClientID ? "selected" : "");
+                    sb.AppendFormat("<option value=\"{0}\" {2}>{0}-{1}</option>", HttpUtility.HtmlEncode(c.ClientID), HttpUtility.HtmlEncode(c.ClientName), c.ClientID == SelectedClientID ? "selected" : "");
                 }
             }
         }
@@ -179,7 +179,7 @@ public partial class GwStatisV3Page : PageBase<SysUser>
                     if (AppContext.HasRight("502"))
                     {
                         // The value is the account ID while the label shows "clientID-accountID".
-                        sb.AppendFormat("<option value=\"{0}\" {3}>{1}-{2}</option>", sp.SpID, sp.ClientID, sp.SpID, sp.SpID == SelectedSpID ? "selected" : "");
+                        sb.AppendFormat("<option value=\"{0}\" {3}>{1}-{2}</option>", HttpUtility.HtmlEncode(sp.SpID), HttpUtility.HtmlEncode(sp.ClientID), HttpUtility.HtmlEncode(sp.SpID), sp.SpID == SelectedSpID ? "selected" : "");
                     }
                 }
             }

@@ -77,12 +77,11 @@ public partial class _GwStrategyUpdate : PageBase<SysUser>
                     // Ids are comma-separated and deleted one at a time. A missing StrategyId
                     // parameter makes Split throw.
                     string[] ids = Request["StrategyId"].Split(",".ToCharArray());
-                    bool result = false;
+                    bool result = true;
                     foreach (string id in ids)
                     {
-                        // result is overwritten on every pass, so the alert shown reflects the
-                        // last id deleted.
-                        result = del(id);
+                        // Every id is tried; the alert reports success only when all were deleted.
+                        result = del(id) && result;
                     }
 
                     if (result)

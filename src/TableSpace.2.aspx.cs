@@ -30,8 +30,8 @@ public partial class TableSpace : System.Web.UI.Page
             foreach (JObject o in jarry.Children())
             {
                 int IntUse = Convert.ToInt32(o["sizeColumn"]);
-                int Inttotals = Convert.ToInt32(o["unitColumn"]);
-                o["scaleColumn"] = MemoryUsage(IntUse, Inttotals);
+                int Inttotals;
+                o["scaleColumn"] = int.TryParse((string)o["unitColumn"], out Inttotals) ? MemoryUsage(IntUse, Inttotals) : "";
                 o["useColumn"] = "剩余可用空间";
                 o["designColumn"] = "当前时间";
                 o["masterColumn"] = "是否扩展";
@@ -54,7 +54,7 @@ public partial class TableSpace : System.Web.UI.Page
             wtitle.Append("<tr>");
             for (int i = 0; i < obj.rows.Count; i++)
             {
-                for (int j = 0; j < obj.rows[0].Count; j++)
+                for (int j = 0; j < obj.headers.Count; j++)
                 {
                     if (i == 0)
                     {
@@ -65,19 +65,19 @@ public partial class TableSpace : System.Web.UI.Page
                 if (i == 0)
                 {
                     wtitle.Append("</tr>");
+                    wtitle.Append("</thead>");
+                    wtitle.Append("<tbody id=\"newData_body\">");
                 }
-                wtitle.Append("</thead>");
-                wtitle.Append("<tbody id=\"newData_body\">");
                 wtitle.Append("<tr>");
                 if (obj.rows.Count > 0)
                 {
-                    for (int j = 0; j < obj.rows[0].Count; j++)
+                    for (int j = 0; j < obj.headers.Count; j++)
                     {
                         wtitle.Append("<td>" + obj.rows[i][obj.headers[j].ToString()] + "</td>");
                     }         
                 }
+                wtitle.Append("</tr>");
             }
-            wtitle.Append("</tr>");
             wtitle.Append("</tbody>");
             return wtitle.ToString();
         }
@@ -112,206 +112,216 @@ public partial class TableSpace : System.Web.UI.Page
             string strDBUser = config.DbUserName;
             string strDBPasswd = config.DbPassWord;
             String connStr = "Data Source=" + strDBIp + ",1433;Network Library=DBMSSOCN;Initial Catalog=master;User ID=" + strDBUser + ";Password=" + strDBPasswd;
-            SqlConnection myConnection = new SqlConnection();
-
-            myConnection.ConnectionString = connStr;
-            StringBuilder wtitle = new StringBuilder();
-            myConnection.Open();
-
-            SqlCommand myCommand = new SqlCommand();
-            myCommand.Connection = myConnection;
-            myCommand.CommandText = "select name=d.name,datafile=mf.physical_name,sizeMB=convert(bigint,mf.size/128.0),unitMB=convert(bigint,case when mf.max_size=-1 or mf.max_size=268435456  then null else mf.size/128.0 end),data_dir.spacename from sys.databases d Left Join(select database_id,physical_name,size,max_size from sys.master_files)mf ON (d.database_id = mf.database_id) inner join(select volume_mount_point, cast(total_bytes / 1048576.0 as decimal(10,0)) as totalspace, cast(available_bytes / 1048576.0 as decimal(10,0)) as availablespace from sys.dm_os_volume_stats(db_id('master'), 1))as data_dir on mf.physical_name = data_dir.volume_mount_point where d.state = 0";
-            SqlDataReader myReader = myCommand.ExecuteReader();
-
-            StringBuilder dt = new StringBuilder();
-            dt.Append("<script>");
-            List<ChartModel> newlist = new List<ChartModel>();
-            string[] arraysl = new string[50];
-            string[] arraybb = new string[50];
-            string[] arrayccc = new string[50];
-            int a = 0;
-            int b = 0;
-            int c = 0;
-            string spacenames = "";
-            StringBuilder SBTableSpace = new StringBuilder();
-            SBTableSpace.Append("[");
-            while (myReader.Read())
+            using (SqlConnection myConnection = new SqlConnection())
             {
-                if (a == 0)
+
+                myConnection.ConnectionString = connStr;
+                StringBuilder wtitle = new StringBuilder();
+                myConnection.Open();
+
+                SqlCommand myCommand = new SqlCommand();
+                myCommand.Connection = myConnection;
+                myCommand.CommandText = "select name=d.name,datafile=mf.physical_name,sizeMB=convert(bigint,mf.size/128.0),unitMB=convert(bigint,case when mf.max_size=-1 or mf.max_size=268435456  then null else mf.size/128.0 end),data_dir.spacename from sys.databases d Left Join(select database_id,physical_name,size,max_size from sys.master_files)mf ON (d.database_id = mf.database_id) inner join(select volume_mount_point, cast(total_bytes / 1048576.0 as decimal(10,0)) as totalspace, cast(available_bytes / 1048576.0 as decimal(10,0)) as availablespace from sys.dm_os_volume_stats(db_id('master'), 1))as data_dir on mf.physical_name = data_dir.volume_mount_point where d.state = 0";
+                using (SqlDataReader myReader = myCommand.ExecuteReader())
                 {
-                    try
+
+                    StringBuilder dt = new StringBuilder();
+                    dt.Append("<script>");
+                    List<ChartModel> newlist = new List<ChartModel>();
+                    string[] arraysl = new string[50];
+                    string[] arraybb = new string[50];
+                    string[] arrayccc = new string[50];
+                    int a = 0;
+                    int b = 0;
+                    int c = 0;
+                    string spacenames = "";
+                    StringBuilder SBTableSpace = new StringBuilder();
+                    SBTableSpace.Append("[");
+                    while (myReader.Read())
                     {
-                        arraysl[a] = myReader[2].ToString();
-                        spacenames = myReader[0].ToString();
-                        a++;
-                        c++;
-                        SBTableSpace.Append("{");
-                        SBTableSpace.Append("\"spaceColumn\":\"" + myReader[0].ToString() + "\",");
-                        SBTableSpace.Append("\"conentColumn\":\"" + myReader[1].ToString() + "\",");
-                        SBTableSpace.Append("\"sizeColumn\":\"" + myReader[2].ToString() + "\",");
-                        SBTableSpace.Append("\"unitColumn\":\"" + myReader[3].ToString() + "\",");
-                        SBTableSpace.Append("\"derColumn\":\"\"");
-                        SBTableSpace.Append("},");
-                    }
-                    catch { }
-                }
-                else
-                {
-                    if (spacenames != myReader[0].ToString())
-                    {
-                        for (a = 0; a < 50; a++)
+                        if (a == 0)
                         {
-                            if (arraysl[a] != null)
+                            try
                             {
-                                b = b + Convert.ToInt32(arraysl[a]);
+                                arraysl[a] = myReader[2].ToString();
+                                spacenames = myReader[0].ToString();
+                                a++;
+                                c++;
+                                SBTableSpace.Append("{");
+                                SBTableSpace.Append("\"spaceColumn\":\"" + myReader[0].ToString() + "\",");
+                                SBTableSpace.Append("\"conentColumn\":\"" + myReader[1].ToString() + "\",");
+                                SBTableSpace.Append("\"sizeColumn\":\"" + myReader[2].ToString() + "\",");
+                                SBTableSpace.Append("\"unitColumn\":\"" + myReader[3].ToString() + "\",");
+                                SBTableSpace.Append("\"derColumn\":\"\"");
+                                SBTableSpace.Append("},");
+                            }
+                            catch { }
+                        }
+                        else
+                        {
+                            if (spacenames != myReader[0].ToString())
+                            {
+                                for (a = 0; a < 50; a++)
+                                {
+                                    if (arraysl[a] != null)
+                                    {
+                                        b = b + Convert.ToInt32(arraysl[a]);
+                                    }
+                                }
+                                for (a = 0; a < 50; a++)
+                                {
+                                    arrayccc[a] = null;
+                                }
+                                a = 0;
+                                spacenames = myReader[0].ToString();
+                                a++;
+                                c++;
+                                SBTableSpace.Append("{");
+                                SBTableSpace.Append("\"spaceColumn\":\"" + myReader[0].ToString() + "\",");
+                                SBTableSpace.Append("\"conentColumn\":\"" + myReader[1].ToString() + "\",");
+                                SBTableSpace.Append("\"sizeColumn\":\"" + myReader[2].ToString() + "\",");
+                                SBTableSpace.Append("\"unitColumn\":\"" + myReader[3].ToString() + "\",");
+                                SBTableSpace.Append("\"derColumn\":\"\"");
+                                SBTableSpace.Append("},");
+                            }
+                            else
+                            {
+                                arraysl[a] = myReader[2].ToString();
+                                spacenames = myReader[0].ToString();
+                                a++;
+                                c++;
+                                SBTableSpace.Append("{");
+                                SBTableSpace.Append("\"spaceColumn\":\"" + myReader[0].ToString() + "\",");
+                                SBTableSpace.Append("\"conentColumn\":\"" + myReader[1].ToString() + "\",");
+                                SBTableSpace.Append("\"sizeColumn\":\"" + myReader[2].ToString() + "\",");
+                                SBTableSpace.Append("\"unitColumn\":\"" + myReader[3].ToString() + "\",");
+                                SBTableSpace.Append("\"derColumn\":\"\"");
+                                SBTableSpace.Append("},");
                             }
                         }
-                        for (a = 0; a < 50; a++)
-                        {
-                            arrayccc[a] = null;
-                        }
-                        spacenames = myReader[0].ToString();
-                        a++;
-                        c++;
-                        SBTableSpace.Append("{");
-                        SBTableSpace.Append("\"spaceColumn\":\"" + myReader[0].ToString() + "\",");
-                        SBTableSpace.Append("\"conentColumn\":\"" + myReader[1].ToString() + "\",");
-                        SBTableSpace.Append("\"sizeColumn\":\"" + myReader[2].ToString() + "\",");
-                        SBTableSpace.Append("\"unitColumn\":\"" + myReader[3].ToString() + "\",");
-                        SBTableSpace.Append("\"derColumn\":\"\"");
-                        SBTableSpace.Append("},");
                     }
-                    else
+                    for (a = 0; a < 50; a++)
                     {
-                        arraysl[a] = myReader[2].ToString();
-                        spacenames = myReader[0].ToString();
-                        a++;
-                        c++;
-                        SBTableSpace.Append("{");
-                        SBTableSpace.Append("\"spaceColumn\":\"" + myReader[0].ToString() + "\",");
-                        SBTableSpace.Append("\"conentColumn\":\"" + myReader[1].ToString() + "\",");
-                        SBTableSpace.Append("\"sizeColumn\":\"" + myReader[2].ToString() + "\",");
-                        SBTableSpace.Append("\"unitColumn\":\"" + myReader[3].ToString() + "\",");
-                        SBTableSpace.Append("\"derColumn\":\"\"");
-                        SBTableSpace.Append("},");
+                        if (arraysl[a] != null)
+                        {
+                            b = b + Convert.ToInt32(arraysl[a]);
+                        }
                     }
+                    SBTableSpace.Append("]");
+                    myReader.Close();
+                    myConnection.Close();
+                    return SBTableSpace.ToString();
                 }
             }
-            for (a = 0; a < 50; a++)
-            {
-                if (arraysl[a] != null)
-                {
-                    b = b + Convert.ToInt32(arraysl[a]);
-                }
-            }
-            SBTableSpace.Append("]");
-            myReader.Close();
-            myConnection.Close();
-            return SBTableSpace.ToString();
         }
         else
         {
             string connStr = "Server=" + config.DbHosts + ";Database=" + config.DbName + ";User ID=" + config.DbUserName + ";Password=" + config.DbPassWord + ";Charset=utf8;";
-            SqlConnection myConnection = new SqlConnection();
+            using (SqlConnection myConnection = new SqlConnection())
+            {
 
-            myConnection.ConnectionString = connStr;
-            StringBuilder wtitle = new StringBuilder();
-            myConnection.Open();
+                myConnection.ConnectionString = connStr;
+                StringBuilder wtitle = new StringBuilder();
+                myConnection.Open();
 
-            SqlCommand myCommand = new SqlCommand();
-            myCommand.Connection = myConnection;
-            myCommand.CommandText = "select 'master' as name, file.filename as datafile, '/' as size, ' ' as other, file.name as filename from master..sysdatabases db,master..sysaltfiles file where db.dbid=file.dbid and db.name='master' " +
+                SqlCommand myCommand = new SqlCommand();
+                myCommand.Connection = myConnection;
+                myCommand.CommandText = "select 'master' as name, file.filename as datafile, '/' as size, ' ' as other, file.name as filename from master..sysdatabases db,master..sysaltfiles file where db.dbid=file.dbid and db.name='master' " +
 "union all select 'model' as name, file.filename as datafile, '/' as size, ' ' as other, file.name as filename from model..sysdatabases db,model..sysaltfiles file where db.dbid=file.dbid and db.name='model' " +
 "union all select 'msdb' as name, file.filename as datafile, '/' as size, ' ' as other, file.name as filename from msdb..sysdatabases db,msdb..sysaltfiles file where db.dbid=file.dbid and db.name='msdb' " +
 "union all select 'tempdb' as name, file.filename as datafile, '/' as size, ' ' as other, file.name as filename from tempdb..sysdatabases db,tempdb..sysaltfiles file where db.dbid=file.dbid and db.name='tempdb' " +
 "union all select 'ChargeDB' as name, file.filename as datafile, '/' as size, ' ' as other, file.name as filename from ChargeDB..sysdatabases db,ChargeDB..sysaltfiles file where db.dbid=file.dbid and db.name='ChargeDB'";
-            SqlDataReader myReader = myCommand.ExecuteReader();
+                using (SqlDataReader myReader = myCommand.ExecuteReader())
+                {
 
-            StringBuilder dt = new StringBuilder();
-            dt.Append("<script>");
-            List<ChartModel> newlist = new List<ChartModel>();
-            string[] arraysl = new string[50];
-            string[] arraybb = new string[50];
-            string[] arrayccc = new string[50];
-            int a = 0;
-            int b = 0;
-            int c = 0;
-            string spacenames = "";
-            StringBuilder SBTableSpace = new StringBuilder();
-            SBTableSpace.Append("[");
-            while (myReader.Read())
-            {
-                if (a == 0)
-                {
-                    try
+                    StringBuilder dt = new StringBuilder();
+                    dt.Append("<script>");
+                    List<ChartModel> newlist = new List<ChartModel>();
+                    string[] arraysl = new string[50];
+                    string[] arraybb = new string[50];
+                    string[] arrayccc = new string[50];
+                    int a = 0;
+                    int b = 0;
+                    int c = 0;
+                    string spacenames = "";
+                    StringBuilder SBTableSpace = new StringBuilder();
+                    SBTableSpace.Append("[");
+                    while (myReader.Read())
                     {
-                        arraysl[a] = myReader[2].ToString();
-                        spacenames = myReader[0].ToString();
-                        a++;
-                        c++;
-                        SBTableSpace.Append("{");
-                        SBTableSpace.Append("\"spaceColumn\":\"" + myReader[0].ToString() + "\",");
-                        SBTableSpace.Append("\"conentColumn\":\"" + myReader[1].ToString() + "\",");
-                        SBTableSpace.Append("\"sizeColumn\":\"" + (Convert.ToInt64(myReader[2]) / 1024 / 10).ToString() + "\",");
-                        SBTableSpace.Append("\"unitColumn\":\"" + (Convert.ToInt64(myReader[3]) / 1024 / 10).ToString() + "\",");
-                        SBTableSpace.Append("\"derColumn\":\"\"");
-                        SBTableSpace.Append("},");
-                    }
-                    catch { }
-                }
-                else
-                {
-                    if (spacenames != myReader[0].ToString())
-                    {
-                        for (a = 0; a < 50; a++)
+                        if (a == 0)
                         {
-                            if (arraysl[a] != null)
+                            try
                             {
-                                b = b + Convert.ToInt32(arraysl[a]);
+                                arraysl[a] = myReader[2].ToString();
+                                spacenames = myReader[0].ToString();
+                                a++;
+                                c++;
+                                SBTableSpace.Append("{");
+                                SBTableSpace.Append("\"spaceColumn\":\"" + myReader[0].ToString() + "\",");
+                                SBTableSpace.Append("\"conentColumn\":\"" + myReader[1].ToString() + "\",");
+                                SBTableSpace.Append("\"sizeColumn\":\"" + (Convert.ToInt64(myReader[2]) / 1024 / 10).ToString() + "\",");
+                                SBTableSpace.Append("\"unitColumn\":\"" + (Convert.ToInt64(myReader[3]) / 1024 / 10).ToString() + "\",");
+                                SBTableSpace.Append("\"derColumn\":\"\"");
+                                SBTableSpace.Append("},");
+                            }
+                            catch { }
+                        }
+                        else
+                        {
+                            if (spacenames != myReader[0].ToString())
+                            {
+                                for (a = 0; a < 50; a++)
+                                {
+                                    if (arraysl[a] != null)
+                                    {
+                                        b = b + Convert.ToInt32(arraysl[a]);
+                                    }
+                                }
+                                for (a = 0; a < 50; a++)
+                                {
+                                    arrayccc[a] = null;
+                                }
+                                a = 0;
+                                spacenames = myReader[0].ToString();
+                                a++;
+                                c++;
+                                SBTableSpace.Append("{");
+                                SBTableSpace.Append("\"spaceColumn\":\"" + myReader[0].ToString() + "\",");
+                                SBTableSpace.Append("\"conentColumn\":\"" + myReader[1].ToString() + "\",");
+                                SBTableSpace.Append("\"sizeColumn\":\"" + (Convert.ToInt64(myReader[2]) / 1024 / 10).ToString() + "\",");
+                                SBTableSpace.Append("\"unitColumn\":\"" + (Convert.ToInt64(myReader[3]) / 1024 / 10).ToString() + "\",");
+                                SBTableSpace.Append("\"derColumn\":\"\"");
+                                SBTableSpace.Append("},");
+                            }
+                            else
+                            {
+                                arraysl[a] = (Convert.ToInt64(myReader[2]) / 1024 / 10).ToString();
+                                spacenames = myReader[0].ToString();
+                                a++;
+                                c++;
+                                SBTableSpace.Append("{");
+                                SBTableSpace.Append("\"spaceColumn\":\"" + myReader[0].ToString() + "\",");
+                                SBTableSpace.Append("\"conentColumn\":\"" + myReader[1].ToString() + "\",");
+                                SBTableSpace.Append("\"sizeColumn\":\"" + (Convert.ToInt64(myReader[2]) / 1024 / 10).ToString() + "\",");
+                                SBTableSpace.Append("\"unitColumn\":\"" + (Convert.ToInt64(myReader[3]) / 1024 / 10).ToString() + "\",");
+                                SBTableSpace.Append("\"derColumn\":\"\"");
+                                SBTableSpace.Append("},");
                             }
                         }
-                        for (a = 0; a < 50; a++)
-                        {
-                            arrayccc[a] = null;
-                        }
-                        spacenames = myReader[0].ToString();
-                        a++;
-                        c++;
-                        SBTableSpace.Append("{");
-                        SBTableSpace.Append("\"spaceColumn\":\"" + myReader[0].ToString() + "\",");
-                        SBTableSpace.Append("\"conentColumn\":\"" + myReader[1].ToString() + "\",");
-                        SBTableSpace.Append("\"sizeColumn\":\"" + (Convert.ToInt64(myReader[2]) / 1024 / 10).ToString() + "\",");
-                        SBTableSpace.Append("\"unitColumn\":\"" + (Convert.ToInt64(myReader[3]) / 1024 / 10).ToString() + "\",");
-                        SBTableSpace.Append("\"derColumn\":\"\"");
-                        SBTableSpace.Append("},");
                     }
-                    else
+                    for (a = 0; a < 50; a++)
                     {
-                        arraysl[a] = (Convert.ToInt64(myReader[2]) / 1024 / 10).ToString();
-                        spacenames = myReader[0].ToString();
-                        a++;
-                        c++;
-                        SBTableSpace.Append("{");
-                        SBTableSpace.Append("\"spaceColumn\":\"" + myReader[0].ToString() + "\",");
-                        SBTableSpace.Append("\"conentColumn\":\"" + myReader[1].ToString() + "\",");
-                        SBTableSpace.Append("\"sizeColumn\":\"" + (Convert.ToInt64(myReader[2]) / 1024 / 10).ToString() + "\",");
-                        SBTableSpace.Append("\"unitColumn\":\"" + (Convert.ToInt64(myReader[3]) / 1024 / 10).ToString() + "\",");
-                        SBTableSpace.Append("\"derColumn\":\"\"");
-                        SBTableSpace.Append("},");
+                        if (arraysl[a] != null)
+                        {
+                            b = b + Convert.ToInt32(arraysl[a]);
+                        }
                     }
+                    SBTableSpace.Append("]");
+                    myReader.Close();
+                    myConnection.Close();
+                    return SBTableSpace.ToString();
                 }
             }
-            for (a = 0; a < 50; a++)
-            {
-                if (arraysl[a] != null)
-                {
-                    b = b + Convert.ToInt32(arraysl[a]);
-                }
-            }
-            SBTableSpace.Append("]");
-            myReader.Close();
-            myConnection.Close();
-            return SBTableSpace.ToString();
         }
     }
 }

@@ -44,6 +44,8 @@ namespace ConsoleTests
             Assert.Contains("<option value=\"\">请选择网关</option><option value=\"101\">Main-101</option></select>", Site.Get(client, "GwOp.aspx"));
             Assert.Contains("<option value=\"\">请选择通道</option><option value=\"11\">移动</option><option value=\"12\">联通</option></select>", Site.Get(client, "GwOpStop.aspx"));
             Assert.Contains("<option value=\"\">请选择黑名单池</option><option value=\"1\">全局黑名单</option></select>", Site.Get(client, "GwBlackPool.aspx"));
+            Site.Sql("INSERT INTO GwBlackPool VALUES (2, '<VIP>黑名单')");
+            Assert.Contains("<option value=\"2\">&lt;VIP&gt;黑名单</option></select>", Site.Get(client, "GwBlackPool.aspx"));
         }
 
         [Fact]

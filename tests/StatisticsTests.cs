@@ -101,6 +101,7 @@ namespace ConsoleTests
             string table = Report(client, Daily);
             Assert.Contains("<td>2026年01月07日</td><td>20</td>", table);
             Assert.DoesNotContain("2026年01月08日", table);
+            Assert.DoesNotContain("2026年01月07日", Report(client, Daily, "opid", "11"));
         }
 
         [Fact]
@@ -113,10 +114,12 @@ namespace ConsoleTests
         [Fact]
         public void StatisticsQueryFormsShowTheirPickersAndDefaults()
         {
+            Site.Sql("INSERT INTO GwClient (ClientID, ClientName) VALUES ('C3', '<VIP>客户'); UPDATE GwAp SET ApName = 'Main<1>'");
             var client = Site.SignIn();
             string v3 = Site.Get(client, "GwStatisV3.aspx");
             Assert.Contains("<option value=\"C1\" >C1-客户一</option>", v3);
-            Assert.Contains("<option value=\"101\" >101-Main</option>", v3);
+            Assert.Contains("<option value=\"C3\" >C3-&lt;VIP&gt;客户</option>", v3);
+            Assert.Contains("<option value=\"101\" >101-Main&lt;1&gt;</option>", v3);
             Assert.Contains("<option value=\"12\" >12-联通</option>", v3);
             Assert.Contains("<option value=\"S2\" >C2-S2</option>", v3);
             Assert.Contains("name=\"StartTime\" value=\"" + DateTime.Now.AddDays(-7).ToString("yyyy-MM-dd") + "\"", v3);

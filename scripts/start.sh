@@ -40,6 +40,8 @@ events { worker_connections 256; }
 http {
     include /etc/nginx/mime.types;
     access_log off;
+    # the pages are UTF-8; the script-only answers (alerts) name no charset of their own
+    charset utf-8;
     server {
         listen 127.0.0.1:8080;
         root $site;

@@ -25,13 +25,12 @@ public partial class TableSpace : System.Web.UI.Page
         var rel = Request["rel"];
         try
         {
-            var TableSpaceJson = GetTableSpaceJson();
-            JArray jarry = JArray.Parse(TableSpaceJson);
-            foreach (JObject o in jarry.Children())
+            JArray tableSpaces = JArray.Parse(GetTableSpaceJson());
+            foreach (JObject o in tableSpaces.Children())
             {
-                int IntUse = Convert.ToInt32(o["sizeColumn"]);
-                int Inttotals;
-                o["scaleColumn"] = int.TryParse((string)o["unitColumn"], out Inttotals) ? MemoryUsage(IntUse, Inttotals) : "";
+                int size = Convert.ToInt32(o["sizeColumn"]);
+                int unit;
+                o["scaleColumn"] = int.TryParse((string)o["unitColumn"], out unit) ? MemoryUsage(size, unit) : "";
                 o["useColumn"] = "剩余可用空间";
                 o["designColumn"] = "当前时间";
                 o["masterColumn"] = "是否扩展";
@@ -40,46 +39,46 @@ public partial class TableSpace : System.Web.UI.Page
             var json = new JObject();
             json["headers"] = new JArray(from p in Rows
                                          select p.Key);
-            json["rows"] = jarry;
+            json["rows"] = tableSpaces;
             dynamic obj = JsonConvert.DeserializeObject(json.ToString());
-            StringBuilder wtitle = new StringBuilder();
-            int countbbb = 0;
+            StringBuilder sb = new StringBuilder();
+            int rowCount = 0;
             if (obj.rows.Count == 0)
             {
-                wtitle.Append("<script>");
-                wtitle.Append("$(\"#warning_msg\").html(\"" + "没有告警数据" + "\");$(\"#warning_msg\").removeClass(\"hide\");$(\"#warning_msg\").addClass(\"alert-success\");");
-                wtitle.Append("</script>");
+                sb.Append("<script>");
+                sb.Append("$(\"#warning_msg\").html(\"" + "没有告警数据" + "\");$(\"#warning_msg\").removeClass(\"hide\");$(\"#warning_msg\").addClass(\"alert-success\");");
+                sb.Append("</script>");
             }
-            wtitle.Append("<thead id=\"newData_th\">");
-            wtitle.Append("<tr>");
+            sb.Append("<thead id=\"newData_th\">");
+            sb.Append("<tr>");
             for (int i = 0; i < obj.rows.Count; i++)
             {
                 for (int j = 0; j < obj.headers.Count; j++)
                 {
                     if (i == 0)
                     {
-                        wtitle.Append("<th>" + obj.headers[j].ToString() + "</th>");
+                        sb.Append("<th>" + obj.headers[j].ToString() + "</th>");
                     }
                 }
-                countbbb++;
+                rowCount++;
                 if (i == 0)
                 {
-                    wtitle.Append("</tr>");
-                    wtitle.Append("</thead>");
-                    wtitle.Append("<tbody id=\"newData_body\">");
+                    sb.Append("</tr>");
+                    sb.Append("</thead>");
+                    sb.Append("<tbody id=\"newData_body\">");
                 }
-                wtitle.Append("<tr>");
+                sb.Append("<tr>");
                 if (obj.rows.Count > 0)
                 {
                     for (int j = 0; j < obj.headers.Count; j++)
                     {
-                        wtitle.Append("<td>" + obj.rows[i][obj.headers[j].ToString()] + "</td>");
+                        sb.Append("<td>" + obj.rows[i][obj.headers[j].ToString()] + "</td>");
                     }         
                 }
-                wtitle.Append("</tr>");
+                sb.Append("</tr>");
             }
-            wtitle.Append("</tbody>");
-            return wtitle.ToString();
+            sb.Append("</tbody>");
+            return sb.ToString();
         }
         catch (Exception e)
         {
@@ -93,13 +92,11 @@ public partial class TableSpace : System.Web.UI.Page
         var per = 100 * (float)differ / unit;
         if (per < 5)
         {
-            var Per = per.ToString();
-            return Per + "%";
+            return per.ToString() + "%";
         }
         else
         {
-            var Per = per.ToString();
-            return Per + "%";
+            return per.ToString() + "%";
         }
     }
     protected string GetTableSpaceJson()
@@ -107,8 +104,8 @@ public partial class TableSpace : System.Web.UI.Page
         ConfigEntity config = Config.GetConfigInfoSingle();
         if (config.DbType == DbType.Sqlserver)
         {
-            string[] arrayStr = config.DbHosts.Split(','); ;
-            string strDBIp = arrayStr[0];
+            string[] hosts = config.DbHosts.Split(',');
+            string strDBIp = hosts[0];
             string strDBUser = config.DbUserName;
             string strDBPasswd = config.DbPassWord;
             String connStr = "Data Source=" + strDBIp + ",1433;Network Library=DBMSSOCN;Initial Catalog=master;User ID=" + strDBUser + ";Password=" + strDBPasswd;
@@ -128,25 +125,25 @@ public partial class TableSpace : System.Web.UI.Page
                     StringBuilder dt = new StringBuilder();
                     dt.Append("<script>");
                     List<ChartModel> newlist = new List<ChartModel>();
-                    string[] arraysl = new string[50];
+                    string[] sizes = new string[50];
                     string[] arraybb = new string[50];
                     string[] arrayccc = new string[50];
-                    int a = 0;
-                    int b = 0;
-                    int c = 0;
-                    string spacenames = "";
+                    int index = 0;
+                    int totalSize = 0;
+                    int fileCount = 0;
+                    string spaceName = "";
                     StringBuilder SBTableSpace = new StringBuilder();
                     SBTableSpace.Append("[");
                     while (myReader.Read())
                     {
-                        if (a == 0)
+                        if (index == 0)
                         {
                             try
                             {
-                                arraysl[a] = myReader[2].ToString();
-                                spacenames = myReader[0].ToString();
-                                a++;
-                                c++;
+                                sizes[index] = myReader[2].ToString();
+                                spaceName = myReader[0].ToString();
+                                index++;
+                                fileCount++;
                                 SBTableSpace.Append("{");
                                 SBTableSpace.Append("\"spaceColumn\":\"" + myReader[0].ToString() + "\",");
                                 SBTableSpace.Append("\"conentColumn\":\"" + myReader[1].ToString() + "\",");
@@ -159,23 +156,23 @@ public partial class TableSpace : System.Web.UI.Page
                         }
                         else
                         {
-                            if (spacenames != myReader[0].ToString())
+                            if (spaceName != myReader[0].ToString())
                             {
-                                for (a = 0; a < 50; a++)
+                                for (index = 0; index < 50; index++)
                                 {
-                                    if (arraysl[a] != null)
+                                    if (sizes[index] != null)
                                     {
-                                        b = b + Convert.ToInt32(arraysl[a]);
+                                        totalSize = totalSize + Convert.ToInt32(sizes[index]);
                                     }
                                 }
-                                for (a = 0; a < 50; a++)
+                                for (index = 0; index < 50; index++)
                                 {
-                                    arrayccc[a] = null;
+                                    arrayccc[index] = null;
                                 }
-                                a = 0;
-                                spacenames = myReader[0].ToString();
-                                a++;
-                                c++;
+                                index = 0;
+                                spaceName = myReader[0].ToString();
+                                index++;
+                                fileCount++;
                                 SBTableSpace.Append("{");
                                 SBTableSpace.Append("\"spaceColumn\":\"" + myReader[0].ToString() + "\",");
                                 SBTableSpace.Append("\"conentColumn\":\"" + myReader[1].ToString() + "\",");
@@ -186,10 +183,10 @@ public partial class TableSpace : System.Web.UI.Page
                             }
                             else
                             {
-                                arraysl[a] = myReader[2].ToString();
-                                spacenames = myReader[0].ToString();
-                                a++;
-                                c++;
+                                sizes[index] = myReader[2].ToString();
+                                spaceName = myReader[0].ToString();
+                                index++;
+                                fileCount++;
                                 SBTableSpace.Append("{");
                                 SBTableSpace.Append("\"spaceColumn\":\"" + myReader[0].ToString() + "\",");
                                 SBTableSpace.Append("\"conentColumn\":\"" + myReader[1].ToString() + "\",");
@@ -200,11 +197,11 @@ public partial class TableSpace : System.Web.UI.Page
                             }
                         }
                     }
-                    for (a = 0; a < 50; a++)
+                    for (index = 0; index < 50; index++)
                     {
-                        if (arraysl[a] != null)
+                        if (sizes[index] != null)
                         {
-                            b = b + Convert.ToInt32(arraysl[a]);
+                            totalSize = totalSize + Convert.ToInt32(sizes[index]);
                         }
                     }
                     SBTableSpace.Append("]");
@@ -237,25 +234,25 @@ public partial class TableSpace : System.Web.UI.Page
                     StringBuilder dt = new StringBuilder();
                     dt.Append("<script>");
                     List<ChartModel> newlist = new List<ChartModel>();
-                    string[] arraysl = new string[50];
+                    string[] sizes = new string[50];
                     string[] arraybb = new string[50];
                     string[] arrayccc = new string[50];
-                    int a = 0;
-                    int b = 0;
-                    int c = 0;
-                    string spacenames = "";
+                    int index = 0;
+                    int totalSize = 0;
+                    int fileCount = 0;
+                    string spaceName = "";
                     StringBuilder SBTableSpace = new StringBuilder();
                     SBTableSpace.Append("[");
                     while (myReader.Read())
                     {
-                        if (a == 0)
+                        if (index == 0)
                         {
                             try
                             {
-                                arraysl[a] = myReader[2].ToString();
-                                spacenames = myReader[0].ToString();
-                                a++;
-                                c++;
+                                sizes[index] = myReader[2].ToString();
+                                spaceName = myReader[0].ToString();
+                                index++;
+                                fileCount++;
                                 SBTableSpace.Append("{");
                                 SBTableSpace.Append("\"spaceColumn\":\"" + myReader[0].ToString() + "\",");
                                 SBTableSpace.Append("\"conentColumn\":\"" + myReader[1].ToString() + "\",");
@@ -268,23 +265,23 @@ public partial class TableSpace : System.Web.UI.Page
                         }
                         else
                         {
-                            if (spacenames != myReader[0].ToString())
+                            if (spaceName != myReader[0].ToString())
                             {
-                                for (a = 0; a < 50; a++)
+                                for (index = 0; index < 50; index++)
                                 {
-                                    if (arraysl[a] != null)
+                                    if (sizes[index] != null)
                                     {
-                                        b = b + Convert.ToInt32(arraysl[a]);
+                                        totalSize = totalSize + Convert.ToInt32(sizes[index]);
                                     }
                                 }
-                                for (a = 0; a < 50; a++)
+                                for (index = 0; index < 50; index++)
                                 {
-                                    arrayccc[a] = null;
+                                    arrayccc[index] = null;
                                 }
-                                a = 0;
-                                spacenames = myReader[0].ToString();
-                                a++;
-                                c++;
+                                index = 0;
+                                spaceName = myReader[0].ToString();
+                                index++;
+                                fileCount++;
                                 SBTableSpace.Append("{");
                                 SBTableSpace.Append("\"spaceColumn\":\"" + myReader[0].ToString() + "\",");
                                 SBTableSpace.Append("\"conentColumn\":\"" + myReader[1].ToString() + "\",");
@@ -295,10 +292,10 @@ public partial class TableSpace : System.Web.UI.Page
                             }
                             else
                             {
-                                arraysl[a] = (Convert.ToInt64(myReader[2]) / 1024 / 10).ToString();
-                                spacenames = myReader[0].ToString();
-                                a++;
-                                c++;
+                                sizes[index] = (Convert.ToInt64(myReader[2]) / 1024 / 10).ToString();
+                                spaceName = myReader[0].ToString();
+                                index++;
+                                fileCount++;
                                 SBTableSpace.Append("{");
                                 SBTableSpace.Append("\"spaceColumn\":\"" + myReader[0].ToString() + "\",");
                                 SBTableSpace.Append("\"conentColumn\":\"" + myReader[1].ToString() + "\",");
@@ -309,11 +306,11 @@ public partial class TableSpace : System.Web.UI.Page
                             }
                         }
                     }
-                    for (a = 0; a < 50; a++)
+                    for (index = 0; index < 50; index++)
                     {
-                        if (arraysl[a] != null)
+                        if (sizes[index] != null)
                         {
-                            b = b + Convert.ToInt32(arraysl[a]);
+                            totalSize = totalSize + Convert.ToInt32(sizes[index]);
                         }
                     }
                     SBTableSpace.Append("]");

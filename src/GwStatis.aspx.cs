@@ -170,11 +170,11 @@ public partial class GwStatis : PageBase<SysUser>
         else
         {
             sb.Append("<option value=\"\">所有客户</option>");
-            foreach (GwClient op in ClientList)
+            foreach (GwClient client in ClientList)
             {
                 if (AppContext.HasRight("502"))
                 {
-                    sb.AppendFormat("<option value=\"{0}\" {2}>{0}-{1}</option>", HttpUtility.HtmlEncode(op.ClientID), HttpUtility.HtmlEncode(op.ClientName), op.ClientID == SelectedClientID ? "selected" : "");
+                    sb.AppendFormat("<option value=\"{0}\" {2}>{0}-{1}</option>", HttpUtility.HtmlEncode(client.ClientID), HttpUtility.HtmlEncode(client.ClientName), client.ClientID == SelectedClientID ? "selected" : "");
                 }
             }
         }
@@ -209,16 +209,16 @@ public partial class GwStatis : PageBase<SysUser>
 
     void QueryAndFillTable()
     {
-        System.DateTime defaultBeginTime = System.DateTime.Parse(System.DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd"));
-        System.DateTime defaultEndTime = System.DateTime.Parse(System.DateTime.Now.ToString("yyyy-MM-dd"));
+        DateTime defaultBeginTime = DateTime.Parse(DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd"));
+        DateTime defaultEndTime = DateTime.Parse(DateTime.Now.ToString("yyyy-MM-dd"));
 
-        System.DateTime parsedTime;
-        if (System.DateTime.TryParse(Request["begintime"], out parsedTime))
+        DateTime parsedTime;
+        if (DateTime.TryParse(Request["begintime"], out parsedTime))
         {
             defaultBeginTime = parsedTime;
         }
 
-        if (System.DateTime.TryParse(Request["endtime"], out parsedTime))
+        if (DateTime.TryParse(Request["endtime"], out parsedTime))
         {
             defaultEndTime = parsedTime;
         }
@@ -237,97 +237,93 @@ public partial class GwStatis : PageBase<SysUser>
         {
             this.SelectedOptions = SelectedOptions | (StatisOption)Convert.ToInt32(option);
         }
+        List<string> opids = new List<string>();
+        if (string.IsNullOrEmpty(SelectedOPID))
         {
-            List<string> opids = new List<string>();
+            var subMenus = AppContext.GetSubMenuArray("502");
+            if (subMenus.Length > 0)
             {
-                if (string.IsNullOrEmpty(SelectedOPID))
+                opids.AddRange(subMenus);
+            }
+            else
+            {
+                foreach (GwOp op in OpList)
                 {
-                    var subMenus = AppContext.GetSubMenuArray("502");
-                    if (subMenus.Length > 0)
-                    {
-                        opids.AddRange(subMenus);
-                    }
-                    else
-                    {
-                        foreach (GwOp op in OpList)
-                        {
-                            opids.Add(op.OpID.ToString());
-                        }
-                    }
-                }
-                else if (AppContext.ContainsTargetID("502", SelectedOPID))
-                {
-                    opids.Add(SelectedOPID);
-                }
-                using (GwStatisDao dao = new GwStatisDao())
-                {
-                    List<GwStatisItem> items = dao.Query(BeginTime, EndTime, SelectedClientID, SelectedSpID, SelectedAPID, opids.ToArray(), StatisType, SelectedOptions);
-                    StringBuilder sb = new StringBuilder();
-                    sb.Append("<tr class=\"header\">");
-                    sb.Append("<th nowrap=\"nowrap\">时间</th>");
-                    if ((this.SelectedOptions & StatisOption.ByAP) == StatisOption.ByAP)
-                    {
-                        sb.Append("<th nowrap=\"nowrap\">接入点</th>");
-                    }
-                    if ((this.SelectedOptions & StatisOption.ByOP) == StatisOption.ByOP)
-                    {
-                        sb.Append("<th nowrap=\"nowrap\">通道</th>");
-                    }
-                    if ((this.SelectedOptions & StatisOption.BySP) == StatisOption.BySP)
-                    {
-                        sb.Append("<th nowrap=\"nowrap\">账户</th>");
-                    }
-                    if ((this.SelectedOptions & StatisOption.ByClient) == StatisOption.ByClient)
-                    {
-                        sb.Append("<th nowrap=\"nowrap\">客户</th>");
-                    }
-                    sb.Append("<th nowrap=\"nowrap\">AP总量</th>"); //tag: AP总量
-                    sb.Append("<th nowrap=\"nowrap\">AP失败</th>"); //tag: AP失败
-                    sb.Append("<th nowrap=\"nowrap\">AP拒绝</th>"); //tag: Block
-                    sb.Append("<th nowrap=\"nowrap\">OP外发</th>"); //tag: OP外发
-                    sb.Append("<th nowrap=\"nowrap\">OP成功</th>"); //tag: OP成功
-                    sb.Append("<th nowrap=\"nowrap\">OP失败</th>"); //tag: OP失败
-                    sb.Append("<th nowrap=\"nowrap\">OP未知</th>"); //tag: OP未知
-                    sb.Append("<th nowrap=\"nowrap\">OP成功率</th>");
-                    sb.Append("<th nowrap=\"nowrap\">OP报告率</th>");
-                    sb.Append("</tr>");
-                    int row = 0;
-                    foreach (GwStatisItem item in items)
-                    {
-                        //tag: 每行数据
-                        sb.AppendFormat("<tr class=\"row-{0}\">", (++row) % 2);
-                        sb.AppendFormat("<td>{0}</td>", HttpUtility.HtmlEncode(item.Title));
-                        if ((this.SelectedOptions & StatisOption.ByAP) == StatisOption.ByAP)
-                        {
-                            sb.AppendFormat("<td>{0}</td>", HttpUtility.HtmlEncode(GetApName(item.APID)));
-                        }
-
-                        if ((this.SelectedOptions & StatisOption.ByOP) == StatisOption.ByOP)
-                        {
-                            sb.AppendFormat("<td>{0}</td>", HttpUtility.HtmlEncode(GetOpName(item.OPID)));
-                        }
-
-                        if ((this.SelectedOptions & StatisOption.BySP) == StatisOption.BySP)
-                        {
-                            sb.AppendFormat("<td>{0}</td>", HttpUtility.HtmlEncode(item.SpID));
-                        }
-
-                        if ((this.SelectedOptions & StatisOption.ByClient) == StatisOption.ByClient)
-                        {
-                            sb.AppendFormat("<td>{0}</td>", HttpUtility.HtmlEncode(GetClientName(item.ClientID)));
-                        }
-                        sb.AppendFormat("<td>{0}</td><td>{1}</td><td>{2}</td>", item.CntTOTAL, item.CntAPFAILED, item.CntREJECTED);
-                        //tag: OP数据
-                        sb.AppendFormat("<td>{0}</td><td>{1}</td><td>{2}</td><td>{3}</td>",item.CntSUBMITED, item.CntDELIVRD,item.CntOPFAILED, item.CntUnknown);
-                        // 成功率=发送成功数/OP外发数
-                        sb.AppendFormat("<td>{0}%</td>", Divide(item.CntDELIVRD * 100, item.CntSUBMITED));
-                        sb.AppendFormat("<td>{0}%</td>", 100 - Divide(item.CntUnknown*100, item.CntSUBMITED));
-
-                        sb.AppendFormat("</tr>");
-                    }
-                    ViewState["list"] = sb.ToString();
+                    opids.Add(op.OpID.ToString());
                 }
             }
+        }
+        else if (AppContext.ContainsTargetID("502", SelectedOPID))
+        {
+            opids.Add(SelectedOPID);
+        }
+        using (GwStatisDao dao = new GwStatisDao())
+        {
+            List<GwStatisItem> items = dao.Query(BeginTime, EndTime, SelectedClientID, SelectedSpID, SelectedAPID, opids.ToArray(), StatisType, SelectedOptions);
+            StringBuilder sb = new StringBuilder();
+            sb.Append("<tr class=\"header\">");
+            sb.Append("<th nowrap=\"nowrap\">时间</th>");
+            if ((this.SelectedOptions & StatisOption.ByAP) == StatisOption.ByAP)
+            {
+                sb.Append("<th nowrap=\"nowrap\">接入点</th>");
+            }
+            if ((this.SelectedOptions & StatisOption.ByOP) == StatisOption.ByOP)
+            {
+                sb.Append("<th nowrap=\"nowrap\">通道</th>");
+            }
+            if ((this.SelectedOptions & StatisOption.BySP) == StatisOption.BySP)
+            {
+                sb.Append("<th nowrap=\"nowrap\">账户</th>");
+            }
+            if ((this.SelectedOptions & StatisOption.ByClient) == StatisOption.ByClient)
+            {
+                sb.Append("<th nowrap=\"nowrap\">客户</th>");
+            }
+            sb.Append("<th nowrap=\"nowrap\">AP总量</th>"); //tag: AP总量
+            sb.Append("<th nowrap=\"nowrap\">AP失败</th>"); //tag: AP失败
+            sb.Append("<th nowrap=\"nowrap\">AP拒绝</th>"); //tag: Block
+            sb.Append("<th nowrap=\"nowrap\">OP外发</th>"); //tag: OP外发
+            sb.Append("<th nowrap=\"nowrap\">OP成功</th>"); //tag: OP成功
+            sb.Append("<th nowrap=\"nowrap\">OP失败</th>"); //tag: OP失败
+            sb.Append("<th nowrap=\"nowrap\">OP未知</th>"); //tag: OP未知
+            sb.Append("<th nowrap=\"nowrap\">OP成功率</th>");
+            sb.Append("<th nowrap=\"nowrap\">OP报告率</th>");
+            sb.Append("</tr>");
+            int row = 0;
+            foreach (GwStatisItem item in items)
+            {
+                //tag: 每行数据
+                sb.AppendFormat("<tr class=\"row-{0}\">", (++row) % 2);
+                sb.AppendFormat("<td>{0}</td>", HttpUtility.HtmlEncode(item.Title));
+                if ((this.SelectedOptions & StatisOption.ByAP) == StatisOption.ByAP)
+                {
+                    sb.AppendFormat("<td>{0}</td>", HttpUtility.HtmlEncode(GetApName(item.APID)));
+                }
+
+                if ((this.SelectedOptions & StatisOption.ByOP) == StatisOption.ByOP)
+                {
+                    sb.AppendFormat("<td>{0}</td>", HttpUtility.HtmlEncode(GetOpName(item.OPID)));
+                }
+
+                if ((this.SelectedOptions & StatisOption.BySP) == StatisOption.BySP)
+                {
+                    sb.AppendFormat("<td>{0}</td>", HttpUtility.HtmlEncode(item.SpID));
+                }
+
+                if ((this.SelectedOptions & StatisOption.ByClient) == StatisOption.ByClient)
+                {
+                    sb.AppendFormat("<td>{0}</td>", HttpUtility.HtmlEncode(GetClientName(item.ClientID)));
+                }
+                sb.AppendFormat("<td>{0}</td><td>{1}</td><td>{2}</td>", item.CntTOTAL, item.CntAPFAILED, item.CntREJECTED);
+                //tag: OP数据
+                sb.AppendFormat("<td>{0}</td><td>{1}</td><td>{2}</td><td>{3}</td>",item.CntSUBMITED, item.CntDELIVRD,item.CntOPFAILED, item.CntUnknown);
+                // 成功率=发送成功数/OP外发数
+                sb.AppendFormat("<td>{0}%</td>", Divide(item.CntDELIVRD * 100, item.CntSUBMITED));
+                sb.AppendFormat("<td>{0}%</td>", 100 - Divide(item.CntUnknown*100, item.CntSUBMITED));
+
+                sb.AppendFormat("</tr>");
+            }
+            ViewState["list"] = sb.ToString();
         }
     }
 

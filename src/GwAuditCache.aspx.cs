@@ -26,9 +26,9 @@ public partial class GwAuditCache : PageBase<SysUser>
         CheckRight("102", FailedOperation.Close);
     }
 
-    private bool IsInSpIDs(List<string> spIDList, string p)
+    private bool IsInSpIDs(List<string> spIDList, string spID)
     {
-        return spIDList.Contains(p);
+        return spIDList.Contains(spID);
     }
 
 
@@ -54,8 +54,7 @@ public partial class GwAuditCache : PageBase<SysUser>
 
     private static GwStrategy GetStrategy(Model.GwAuditCache Item)
     {
-        GwStrategy s = new Model.GwStrategy();
-        return s;
+        return new GwStrategy();
     }
 
     /// <summary>
@@ -87,19 +86,18 @@ public partial class GwAuditCache : PageBase<SysUser>
     {
         GwStrategyDao dao = new GwStrategyDao();
 
-        string str1 = "";
-        int count1;
+        int count;
         // Loads page 1 with a page size of 9999, so every strategy up to that many fills the
         // dropdown.
-        List<GwStrategy> list = dao.LoadInfoList("", "", out count1, 9999, 1);
+        List<GwStrategy> list = dao.LoadInfoList("", "", out count, 9999, 1);
         // With no strategies, a single placeholder option with an empty value is returned and no
         // "all" option is added.
-        if (count1 == 0)
+        if (count == 0)
         {
             return "<option value=''>暂无内容策略配置</option>";
         }
 
-        var output = str1 + "<option value=\"\">全部策略</option>";
+        var output = "<option value=\"\">全部策略</option>";
         foreach (GwStrategy item in list)
         {
             // Marks the option as selected only when its id matches the requested one as a string.

@@ -89,10 +89,10 @@ public partial class GwOpGroupPage : PageBase<SysUser>
         }
         return sb.ToString();
     }
-    private string FormatGroupData(string p)
+    private string FormatGroupData(string groupData)
     {
         StringBuilder sb = new StringBuilder();
-        var value = JsonConvert.DeserializeObject<Newtonsoft.Json.Linq.JArray>(p);
+        var value = JsonConvert.DeserializeObject<Newtonsoft.Json.Linq.JArray>(groupData);
         foreach (var item in value)
         {
             sb.AppendFormat("<p>  权重 = <span class=\"label label-success\">{1}</span> <span class=\"label label-primary\">{0}</span> </p>", HttpUtility.HtmlEncode(GetOpName(item.Value<int>("opid"))), item.Value<int>("weight"));

@@ -60,10 +60,10 @@ public partial class GwStatisV3Page : PageBase<SysUser>
             return string.Empty;
         }
 
-        var query = ApList.Find(ap => ap.ApID == apID);
-        if (query != null)
+        GwAp ap = ApList.Find(a => a.ApID == apID);
+        if (ap != null)
         {
-            return string.Format("{0}-{1}", query.ApID, query.ApName);
+            return string.Format("{0}-{1}", ap.ApID, ap.ApName);
         }
         return string.Empty;
     }

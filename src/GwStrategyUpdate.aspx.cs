@@ -117,15 +117,15 @@ public partial class _GwStrategyUpdate : PageBase<SysUser>
         Strategy.StrategyName = Request["StrategyName"];
         Strategy.WordList = Request["WordList"];
         Strategy.PatternList = Request["PatternList"];
-        GwStrategyDao ts = new GwStrategyDao();
+        GwStrategyDao dao = new GwStrategyDao();
         // Strategy names must be unique. Response.End halts the request here, so a duplicate never
         // reaches InsertInfo.
-        if (ts.hasName(Strategy.StrategyName))
+        if (dao.hasName(Strategy.StrategyName))
         {
             Response.Write("<script type='text/javascript'>alert('该策略名称已经存在！');history.go(-1);</script>");
             Response.End();
         }
-        if (ts.InsertInfo(Strategy))
+        if (dao.InsertInfo(Strategy))
         {
             Response.Write("<script type='text/javascript'>alert('添加成功！');location.href='GwStrategy.aspx';</script>");
             Response.End();
@@ -144,16 +144,16 @@ public partial class _GwStrategyUpdate : PageBase<SysUser>
         Strategy.StrategyName = Request["StrategyName"];
         Strategy.WordList = Request["WordList"];
         Strategy.PatternList = Request["PatternList"];
-        GwStrategyDao ts = new GwStrategyDao();
+        GwStrategyDao dao = new GwStrategyDao();
         // Passing the strategy's own id lets it keep its current name while still rejecting a name
         // held by another strategy.
-        if (ts.hasName(Strategy.StrategyName, Strategy.StrategyId + ""))
+        if (dao.hasName(Strategy.StrategyName, Strategy.StrategyId + ""))
         {
             Response.Write("<script type='text/javascript'>alert('该策略名称已经存在！');history.go(-1);</script>");
             // Ends the request so UpdateInfo is never called for a duplicate name.
             Response.End();
         }
-        if (ts.UpdateInfo(Strategy))
+        if (dao.UpdateInfo(Strategy))
         {
             Response.Write("<script type='text/javascript'>alert('修改成功！');location.href='GwStrategy.aspx';</script>");
             Response.End();

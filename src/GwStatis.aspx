@@ -1,4 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="GwStatis.aspx.cs" Inherits="GwStatis" MasterPageFile="~/Main.master" %>
+<%@ Import Namespace="Model" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="head" runat="Server">
 <script>
@@ -48,15 +49,15 @@
             </div>
             <div class="m-b">
                 <input type="checkbox" class="statusoption icheck-me" data-color="blue" data-skin="minimal"
-                    name="StatisOption" value="1" <%=((int)SelectedOptions & 1) == 1 ? "checked" : "" %> />接入点
+                    name="StatisOption" value="1" <%=(SelectedOptions & StatisOption.ByAP) == StatisOption.ByAP ? "checked" : "" %> />接入点
                 <input type="checkbox" class="statusoption icheck-me" data-color="blue" data-skin="minimal"
-                    name="StatisOption" value="2" <%=((int)SelectedOptions & 2) == 2 ? "checked" : "" %> />
+                    name="StatisOption" value="2" <%=(SelectedOptions & StatisOption.ByOP) == StatisOption.ByOP ? "checked" : "" %> />
                 通道
                 <input type="checkbox" class="statusoption icheck-me" data-color="blue" data-skin="minimal"
-                    name="StatisOption" value="8" <%=((int)SelectedOptions & 8) == 8 ? "checked" : "" %> />
+                    name="StatisOption" value="8" <%=(SelectedOptions & StatisOption.ByClient) == StatisOption.ByClient ? "checked" : "" %> />
                 客户
                 <input type="checkbox" class="statusoption icheck-me" data-color="blue" data-skin="minimal"
-                    name="StatisOption" value="4" <%=((int)SelectedOptions & 4) == 4 ? "checked" : "" %> />
+                    name="StatisOption" value="4" <%=(SelectedOptions & StatisOption.BySP) == StatisOption.BySP ? "checked" : "" %> />
                 帐号
             </div>
             <div class="input-daterange input-group m-b">

@@ -1,4 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="GwStatisV3.aspx.cs" Inherits="GwStatisV3Page" MasterPageFile="~/Main.master" %>
+<%@ Import Namespace="Model" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="title" runat="Server">统计查询</asp:Content>
 <asp:Content ID="Content2" ContentPlaceHolderID="head" runat="Server"></asp:Content>
 <asp:Content ID="Content3" ContentPlaceHolderID="content" runat="Server">
@@ -21,10 +22,10 @@
                 <select name="spid" class="form-control"><%=GenerateSpIDOptions() %></select>
             </div>
             <div class="m-b">
-                <input type="checkbox" name="StatisOption" value="1" <%=((int)SelectedOptions & 1) == 1 ? "checked" : "" %> />接入点
-                <input type="checkbox" name="StatisOption" value="2" <%=((int)SelectedOptions & 2) == 2 ? "checked" : "" %> />通道
-                <input type="checkbox" name="StatisOption" value="8" <%=((int)SelectedOptions & 8) == 8 ? "checked" : "" %> />客户
-                <input type="checkbox" name="StatisOption" value="4" <%=((int)SelectedOptions & 4) == 4 ? "checked" : "" %> />帐号
+                <input type="checkbox" name="StatisOption" value="1" <%=(SelectedOptions & StatisOption.ByAP) == StatisOption.ByAP ? "checked" : "" %> />接入点
+                <input type="checkbox" name="StatisOption" value="2" <%=(SelectedOptions & StatisOption.ByOP) == StatisOption.ByOP ? "checked" : "" %> />通道
+                <input type="checkbox" name="StatisOption" value="8" <%=(SelectedOptions & StatisOption.ByClient) == StatisOption.ByClient ? "checked" : "" %> />客户
+                <input type="checkbox" name="StatisOption" value="4" <%=(SelectedOptions & StatisOption.BySP) == StatisOption.BySP ? "checked" : "" %> />帐号
             </div>
             <div class="input-daterange input-group m-b">
                 <input type="text" class="form-control" name="StartTime" value="<%=StartTime.ToString("yyyy-MM-dd") %>" />

@@ -113,7 +113,7 @@ public partial class TableSpace : System.Web.UI.Page
             {
 
                 myConnection.ConnectionString = connStr;
-                StringBuilder wtitle = new StringBuilder();
+                StringBuilder sb = new StringBuilder();
                 myConnection.Open();
 
                 SqlCommand myCommand = new SqlCommand();
@@ -218,7 +218,7 @@ public partial class TableSpace : System.Web.UI.Page
             {
 
                 myConnection.ConnectionString = connStr;
-                StringBuilder wtitle = new StringBuilder();
+                StringBuilder sb = new StringBuilder();
                 myConnection.Open();
 
                 SqlCommand myCommand = new SqlCommand();
